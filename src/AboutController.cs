@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class AboutController : MonoBehaviour {
+    void Awake() {
+        //send view
+        AnalyticsManager.SendView("About screen");
+    }
+}
