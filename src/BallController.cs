@@ -58,7 +58,7 @@ public class BallController : MonoBehaviour {
 		} else {
 			matchInfo = Global.matchInfo;	
 		}
-		if(matchInfo.matchType == MatchType.SINGLE){
+		if(matchInfo.matchType == MatchInfo.MatchType.Penalty){
 			dir *= 320;		
 		} else {
 			dir *= 220;	
@@ -67,7 +67,7 @@ public class BallController : MonoBehaviour {
 	}
 
     private void FireAfterDelay() {
-        if (matchInfo.matchType == MatchType.SINGLE) {
+        if (matchInfo.matchType == MatchInfo.MatchType.Penalty) {
             rigidbody.AddForce(dir * 0.05f, ForceMode.VelocityChange);
         } else {
             rigidbody.AddForce(new Vector3(dir.x, Mathf.Clamp(dir.y * 0.6f, 0, 220), Mathf.Clamp(dir.z * 0.6f, 0.6f, 220)), ForceMode.Force);
@@ -82,7 +82,7 @@ public class BallController : MonoBehaviour {
 
         dir = CreateShotInfo(swipeVector.x, swipeVector.y, timeTaken);
         if (ball == 1) {
-            if (matchInfo.matchType == MatchType.SINGLE) {
+            if (matchInfo.matchType == MatchInfo.MatchType.Penalty) {
                 Invoke("FireAfterDelay", 2f);
             } else {
                 Invoke("FireAfterDelay", 0.5f);

@@ -102,7 +102,7 @@ public class CameraRotationController : MonoBehaviour {
         } else {
             matchInfo = Global.matchInfo;	
         }
-        if(matchInfo.matchType == MatchType.SINGLE) {
+        if(matchInfo.matchType == MatchInfo.MatchType.Penalty) {
             iTween.MoveTo(rotatedCamera.gameObject, iTween.Hash("position", initialPos, "time", 1, "easetype", 
                             iTween.EaseType.easeOutCubic, "space", "world", "islocal", true));
         } else {

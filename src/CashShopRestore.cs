@@ -4,11 +4,6 @@ public class CashShopRestore : MonoBehaviour {
 	
 	private CashShopController control;
 	
-	void Awake(){
-		// Starts hidden; something else must activate it for restore to be reachable.
-		gameObject.SetActive(false);
-	}
-	
 	void OnMouseDown () {
     	if (Application.internetReachability == NetworkReachability.NotReachable){
 			CashShopController.instance.ShowOverlayWithText("Connection is not available");

@@ -510,6 +510,16 @@ public class GameController : MonoBehaviour
         ballHitSound.Play();
     }
 
+    private void FireWithoutCam()
+    {
+        sim.BallReset();
+        sim.transform.position = ball.transform.position;
+        sim.Fire(swipeVector, timeTaken, 0);
+        ball.Fire(swipeVector, timeTaken, 1);
+        Invoke("MoveKeeper", matchInfo.matchType == MatchInfo.MatchType.Penalty ? 2f : 0.5f);
+        ballHitSound.Play();
+    }
+
     private void SimulationEnd()
     {
         // Failsafe: if nothing reports a result within 5 s, the shot counts as a miss. After 1 s a

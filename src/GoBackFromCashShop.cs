@@ -17,8 +17,8 @@ public class GoBackFromCashShop : MonoBehaviour {
 	}
 
 	public void GoBack(){
-		// Indexing [0] throws when no SceneFade exists, before the fallback can run.
-		SceneFade sc = FindObjectsOfType(typeof(SceneFade))[0] as SceneFade;
+		// The single-object lookup gives null when no SceneFade exists, so the fallback runs.
+		SceneFade sc = FindObjectOfType(typeof(SceneFade)) as SceneFade;
 		if (sc) sc.FadeOutAndLoad("MainMenu");
 		else Application.LoadLevel("MainMenu");
 		// Cleared after the load is started; the load itself happens later.

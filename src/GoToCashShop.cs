@@ -13,9 +13,12 @@ public class GoToCashShop : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Click handler is empty, so this object does nothing when touched.
+	/// Opens the cash shop as MMController.PremiumAction does.
 	/// </summary>
 	void OnMouseDown () {
-		
+		AdManager.instance.EnteredShop();
+		SceneFade fader = GetComponent<SceneFade>();
+		if (fader) fader.FadeOutAndLoad("CashShopScene");
+		else Application.LoadLevel("CashShopScene");
 	}
 }

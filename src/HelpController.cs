@@ -31,20 +31,19 @@ public class HelpController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Pages 1 and 2 toggle by flipping panes 0 and 2 together; panes must hold at least three
-	/// entries.
+	/// Pages 1 and 2 toggle by flipping panes 0 and 1 together.
 	/// </summary>
 	private void NextPageAction()
 	{
 		if (currentPage == 1)
 		{
 			Helper.FlipLocalCoord(panes[0], "z");
-			Helper.FlipLocalCoord(panes[2], "z");
+			Helper.FlipLocalCoord(panes[1], "z");
 			currentPage = 2;
 		}
 		else
 		{
-			Helper.FlipLocalCoord(panes[2], "z");
+			Helper.FlipLocalCoord(panes[1], "z");
 			Helper.FlipLocalCoord(panes[0], "z");
 			currentPage = 1;
 		}

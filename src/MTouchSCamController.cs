@@ -50,8 +50,8 @@ void Update()
 	if (willPurge) {
 		foreach (GameObject g in managedTouches.Values) {
 			if (g) {
-				// Sends "TouchUp", while a normal release sends "OnTouchUp".
-				g.SendMessage("TouchUp");
+				// Releases with "OnTouchUp" as a normal release does.
+				g.SendMessage("OnTouchUp");
 			}
 		}
 		managedTouches.Clear();

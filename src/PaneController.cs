@@ -17,8 +17,5 @@ public class PaneController : MonoBehaviour {
 			if (tf.renderer) tf.renderer.enabled = false;
 			if (tf.collider) tf.collider.enabled = false;
 		}
-		// Repeats the root's own renderer, which is also in transforms; throws if the root has
-		// none.
-		renderer.enabled = false;
 	}
 }
