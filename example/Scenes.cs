@@ -195,10 +195,11 @@ public static class Scenes
 		gc.resetMatchOverlay = Overlay("ResetOverlay", cam, "Start the match again?", buttons, "ResetMatchConfirmation", "ResetAction");
 		gc.upgradeOverlay = Overlay("UpgradeOverlay", cam, "Go to the upgrade shop?", buttons, "GoToUpgradeConfirmation", "UpgradeAction");
 		// The help panel is up when the match opens and leaves the swipe area free.
-		gc.helpOverlay = Obj("HelpOverlay", cam, 0, 0.3f, 0.9f).transform;
+		gc.helpOverlay = Obj("HelpOverlay", cam, 0, 0.3f, 0.95f).transform;
 		Text("HelpText", gc.helpOverlay, 0, 0, 0, "Swipe the ball toward the goal");
 		buttons.Add(Button<GameUIButton>("HideHelpAction", gc.helpOverlay, 0, -0.08f, 0, 0.15f, 0.06f));
-		gc.opponentTurnOverlay = Quad("OpponentTurnOverlay", cam, 0, 0, -0.9f, 2.2f, 1.3f).transform;
+		gc.opponentTurnOverlay = Obj("OpponentTurnOverlay", cam, 0, 0, -0.9f).transform;
+		gc.opponentTurnOverlay.gameObject.AddComponent<MeshRenderer>();
 		Text("OpponentTurnText", gc.opponentTurnOverlay, 0, 0.2f, -0.05f, "Opponent's turn");
 		gc.opponentShotResult = Text("OpponentShotResult", gc.opponentTurnOverlay, 0, 0, -0.05f, "");
 		gc.endgameOverlay = Quad("EndgameOverlay", cam, 0, 0, -0.9f, 2.2f, 1.3f).AddComponent<EndgameOverlayController>();

@@ -17,6 +17,7 @@ public class GoBackFromCashShop : MonoBehaviour {
 	}
 
 	public void GoBack(){
+		AdManager.instance.LeftShop();
 		// The single-object lookup gives null when no SceneFade exists, so the fallback runs.
 		SceneFade sc = FindObjectOfType(typeof(SceneFade)) as SceneFade;
 		if (sc) sc.FadeOutAndLoad("MainMenu");

@@ -1,0 +1,20 @@
+using UnityEngine;
+using Xunit;
+
+public class BootTests : GameTest
+{
+	[Fact]
+	public void BootCountsTheLaunchInitialisesTheServicesAndRollsInTheMenu()
+	{
+		Boot();
+		Assert.Equal(1, PlayerPrefs.GetInt("LaunchCount"));
+		Assert.True("MainMenu" == Scene, Log);
+		Assert.Null(Find("Loading"));
+		Assert.Contains("[Unibiller] Initialise", Log);
+		Assert.Contains("[Notifications]", Log);
+		Assert.True(AdMobAndroid.bannerShown);
+		Assert.Equal(1, AdMobAndroid.interstitialsShown);
+		Assert.True(Tappable("FreeAction"));
+		Assert.Empty(Host.Exceptions);
+	}
+}
