@@ -213,11 +213,12 @@ public static class Scenes
 		gc.defSplash = Text("DefSplash", cam, 0, 0.2f, -0.8f, "SAVED!").gameObject.AddComponent<DefSplashController>();
 		gc.palec = Obj("Finger", cam, 0, -0.3f, -0.8f).AddComponent<PaluchControler>();
 
-		// Replay camera, off to the side of the pitch, with its own stop button.
+		// Replay camera off to the side, zoomed on the goal (the main rig out of view), with its own stop button.
 		gc.replayCam = Obj("ReplayCam", null, 25, 3, -4).AddComponent<Camera>();
 		gc.replayCam.transform.rotation = Quaternion.LookRotation(new Vector3(-25, -2, 3));
+		gc.replayCam.fieldOfView = 30;
 		gc.replayCam.enabled = false;
-		buttons.Add(Button<GameUIButton>("StopReplay", gc.replayCam.transform, 0.9f, 0.5f, 1, 0.15f, 0.08f));
+		buttons.Add(Button<GameUIButton>("StopReplay", gc.replayCam.transform, 0.35f, 0.2f, 1, 0.1f, 0.05f));
 		gc.menuButtons = buttons.ToArray();
 
 		gc.whistle = Sound("Whistle", gc.transform);
@@ -339,13 +340,13 @@ public static class Scenes
 		cs.sNodes = Nodes("Semi", 4, -1.5f, cs.ladderTransform, cs.qNodes);
 		cs.fNodes = Nodes("Final", 2, 0.5f, cs.ladderTransform, cs.sNodes);
 		cs.cNode = Nodes("Champion", 1, 2.5f, cs.ladderTransform, cs.fNodes)[0];
-		cs.playerNationIndicator = Obj("PlayerIndicator", null, 15, 0, -0.5f).AddComponent<Pulser>();
+		cs.playerNationIndicator = Obj("PlayerIndicator", cs.ladderTransform, 0, 0, -0.5f).AddComponent<Pulser>();
 		cs.phaseDisplay = Text("PhaseDisplay", null, 0, -4.5f, 0, "").gameObject.AddComponent<CurrPhaseDisplay>();
 
 		// Overlays in front of the camera; the init overlay blocks taps until it has faded.
 		cs.initOverlay = Quad("InitOverlay", cam.transform, 0, 0, 0.5f, 18, 10).transform;
 		Text("InitText", cs.initOverlay, 0, 0, -0.1f, "Championship");
-		cs.backToMainConfirmation = Quad("BackToMainConfirmation", cam.transform, 0, 0, -0.4f, 10, 5).transform;
+		cs.backToMainConfirmation = Quad("BackToMainConfirmation", cam.transform, 0, 0, -0.6f, 10, 5).transform;
 		Text("ConfirmText", cs.backToMainConfirmation, 0, 1, -0.1f, "Leave the championship?");
 		Button<ChampButton>("SaveAndExitAction", cs.backToMainConfirmation, -3.5f, -1, -0.1f);
 		Button<ChampButton>("ExitAction", cs.backToMainConfirmation, 0, -1, -0.1f);
