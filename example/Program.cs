@@ -106,11 +106,9 @@ public static class Program
 	{
 		foreach (Camera cam in UnityEngine.Object.FindObjectsOfType(typeof(Camera)) as Camera[])
 		{
-			if (!cam.enabled) continue;
 			Vector3 sp = cam.WorldToScreenPoint(c.bounds.center);
-			if (sp.z <= 0 || sp.x < 0 || sp.y < 0 || sp.x > Screen.width || sp.y > Screen.height) continue;
 			RaycastHit hit;
-			if (Physics.Raycast(cam.ScreenPointToRay(sp), out hit, cam.farClipPlane, -1) && hit.collider == c) return true;
+			if (OnScreen(cam, sp) && Physics.Raycast(cam.ScreenPointToRay(sp), out hit, cam.farClipPlane, -1) && hit.collider == c) return true;
 		}
 		return false;
 	}
@@ -140,9 +138,14 @@ public static class Program
 		if (tm.renderer && !tm.renderer.enabled) return false;
 		foreach (Camera cam in UnityEngine.Object.FindObjectsOfType(typeof(Camera)) as Camera[])
 		{
-			Vector3 sp = cam.WorldToScreenPoint(tm.transform.position);
-			if (cam.enabled && sp.z > 0 && sp.x >= 0 && sp.y >= 0 && sp.x <= Screen.width && sp.y <= Screen.height) return true;
+			if (OnScreen(cam, cam.WorldToScreenPoint(tm.transform.position))) return true;
 		}
 		return false;
+	}
+
+	/// <summary>A screen point of an enabled camera that lies in front of it and inside the screen.</summary>
+	static bool OnScreen(Camera cam, Vector3 sp)
+	{
+		return cam.enabled && sp.z > 0 && sp.x >= 0 && sp.y >= 0 && sp.x <= Screen.width && sp.y <= Screen.height;
 	}
 }

@@ -24,7 +24,6 @@ public class EndgameOverlayController : MonoBehaviour {
 	private void Show(string t, string s) {
 		title.text = t;
 		score.text = s;
-		Vector3 p = transform.localPosition;
-		transform.localPosition = new Vector3(p.x, p.y, Mathf.Abs(p.z));
+		Helper.SetShown(transform, true);
 	}
 }

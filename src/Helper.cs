@@ -16,4 +16,14 @@ public static class Helper
 		}
 		t.localPosition = p;
 	}
+
+	/// <summary>
+	/// Shows a camera overlay (positive local z) or hides it behind the camera (negative local z).
+	/// </summary>
+	public static void SetShown(Transform t, bool shown)
+	{
+		Vector3 p = t.localPosition;
+		p.z = shown ? Mathf.Abs(p.z) : -Mathf.Abs(p.z);
+		t.localPosition = p;
+	}
 }

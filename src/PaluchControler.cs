@@ -9,13 +9,14 @@ public class PaluchControler : MonoBehaviour {
 
 	public void FingerOn() {
 		startPos = transform.localPosition;
-		transform.localPosition = new Vector3(startPos.x, startPos.y, Mathf.Abs(startPos.z));
+		Helper.SetShown(transform, true);
 		iTween.MoveBy(gameObject, iTween.Hash("y", 0.5f, "time", 1f, "easetype", iTween.EaseType.easeOutCubic));
 		Invoke("FingerOff", 3f);
 	}
 
 	private void FingerOff() {
 		iTween.Stop(gameObject);
-		transform.localPosition = new Vector3(startPos.x, startPos.y, -Mathf.Abs(startPos.z));
+		transform.localPosition = startPos;
+		Helper.SetShown(transform, false);
 	}
 }

@@ -6,14 +6,12 @@ using UnityEngine;
 public class SplashController : MonoBehaviour {
 
 	public virtual void PlaySplash() {
-		Vector3 p = transform.localPosition;
-		transform.localPosition = new Vector3(p.x, p.y, Mathf.Abs(p.z));
+		Helper.SetShown(transform, true);
 		CancelInvoke("Hide");
 		Invoke("Hide", 1.5f);
 	}
 
 	protected void Hide() {
-		Vector3 p = transform.localPosition;
-		transform.localPosition = new Vector3(p.x, p.y, -Mathf.Abs(p.z));
+		Helper.SetShown(transform, false);
 	}
 }

@@ -6,13 +6,11 @@ public class TieTextController : MonoBehaviour {
 
 	public void PlayTie(int maxBalls) {
 		text.text = "TIE! Playing to " + maxBalls + " balls";
-		Vector3 p = transform.localPosition;
-		transform.localPosition = new Vector3(p.x, p.y, Mathf.Abs(p.z));
+		Helper.SetShown(transform, true);
 		Invoke("Hide", 2f);
 	}
 
 	private void Hide() {
-		Vector3 p = transform.localPosition;
-		transform.localPosition = new Vector3(p.x, p.y, -Mathf.Abs(p.z));
+		Helper.SetShown(transform, false);
 	}
 }
