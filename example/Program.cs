@@ -39,6 +39,11 @@ public static class Program
 			else Tap(go);
 			break;
 		case "swipe": Swipe(float.Parse(w[1], Inv), float.Parse(w[2], Inv), float.Parse(w[3], Inv)); break;
+		case "drag":
+			Vector3? at = ScreenPoint(w[1]);
+			if (at == null) Console.WriteLine("no active object named " + w[1] + " on screen");
+			else Drag(at.Value, float.Parse(w[2], Inv), float.Parse(w[3], Inv), float.Parse(w[4], Inv));
+			break;
 		case "key":
 			if (rest == "escape") { Input.SetKeyDown(KeyCode.Escape); Host.Frame(); }
 			else Console.WriteLine("unknown key " + rest);
@@ -65,7 +70,12 @@ public static class Program
 	/// <summary>A finger from the screen's lower middle moved by dx,dy pixels over the given seconds.</summary>
 	public static void Swipe(float dx, float dy, float seconds)
 	{
-		Vector2 from = new Vector2(Screen.width / 2f, Screen.height * 0.2f);
+		Drag(new Vector2(Screen.width / 2f, Screen.height * 0.2f), dx, dy, seconds);
+	}
+
+	/// <summary>A finger from a screen point moved by dx,dy pixels over the given seconds, given as touches.</summary>
+	static void Drag(Vector2 from, float dx, float dy, float seconds)
+	{
 		int frames = Math.Max(1, (int)Math.Round(seconds * 60));
 		Vector2 last = from;
 		for (int i = 0; i <= frames; i++)
@@ -111,6 +121,19 @@ public static class Program
 			if (OnScreen(cam, sp) && Physics.Raycast(cam.ScreenPointToRay(sp), out hit, cam.farClipPlane, -1) && hit.collider == c) return true;
 		}
 		return false;
+	}
+
+	/// <summary>The screen point of the named active object's centre through the camera that shows it, else null.</summary>
+	static Vector3? ScreenPoint(string name)
+	{
+		GameObject go = GameObject.Find(name);
+		if (go == null) return null;
+		foreach (Camera cam in UnityEngine.Object.FindObjectsOfType(typeof(Camera)) as Camera[])
+		{
+			Vector3 sp = cam.WorldToScreenPoint(go.transform.position);
+			if (OnScreen(cam, sp)) return sp;
+		}
+		return null;
 	}
 
 	public static void Tap(GameObject go)

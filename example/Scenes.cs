@@ -184,7 +184,9 @@ public static class Scenes
 		gc.timeText = Text("TimeText", null, 0, 50, 0, "+1");
 		buttons.Add(Button<GameUIButton>("BackToMainAction", cam, 0.9f, 0.5f, 1, 0.15f, 0.08f));
 		buttons.Add(Button<GameUIButton>("ResetAction", cam, 0.9f, 0.4f, 1, 0.15f, 0.08f));
-		buttons.Add(Button<GameUIButton>("ReplayLast", cam, 0.9f, 0.3f, 1, 0.15f, 0.08f));
+		// The replay button stays hidden until a goal is scored.
+		buttons.Add(Button<GameUIButton>("ReplayLast", cam, 0.9f, 0.3f, -1, 0.15f, 0.08f));
+		gc.replayButton = buttons[buttons.Count - 1].transform;
 		buttons.Add(Button<GameUIButton>("UpgradeAction", cam, 0.9f, 0.2f, 1, 0.15f, 0.08f));
 		gc.cashShopButton = Obj("CashShopButton", cam, 0.9f, 0.1f, 1).transform;
 		buttons.Add(Button<GameUIButton>("GoToCashShopAction", gc.cashShopButton, 0, 0, 0, 0.15f, 0.08f));

@@ -105,6 +105,7 @@ public class GameController : MonoBehaviour
     public Vector3 ballHitKeeperPos;
 
     public Transform helpOverlay;
+    public Transform replayButton;
     public Transform upgradeOverlay;
 	public Transform resetMatchOverlay;
 
@@ -303,6 +304,11 @@ public class GameController : MonoBehaviour
 
         flagMaterial[0].mainTexture = (Texture2D)(Resources.Load("Textures/Flags/" + matchInfo.player.flagTextureName, typeof(Texture2D)));
         flagMaterial[1].mainTexture = (Texture2D)(Resources.Load("Textures/Flags/" + matchInfo.opponent.flagTextureName, typeof(Texture2D)));
+
+        if (PlayerPrefs.GetInt("HelpShown", 0) == 1)
+        {
+            SwapLocalZ(helpOverlay);
+        }
 
         ballNumTextMesh.text = "BALL 1";
         // The opponent overlay and its children start fully transparent; BallFinish fades it in
@@ -512,6 +518,7 @@ public class GameController : MonoBehaviour
 
     private void FireWithoutCam()
     {
+        flightTime = Time.time;
         sim.BallReset();
         sim.transform.position = ball.transform.position;
         sim.Fire(swipeVector, timeTaken, 0);
@@ -817,6 +824,7 @@ public class GameController : MonoBehaviour
 
     private void MakeReplayAvailable()
     {
+        Helper.SetShown(replayButton, true);
     }
 
     // Callback

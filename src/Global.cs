@@ -18,9 +18,9 @@ public static class Global
 	}
 
 	/// <summary>
-	/// Read on first use, since AdManager wakes in the Loading scene before Init runs.
+	/// Set only by UpdateCashStatus from the store's purchase path; after a restart, Restore brings it back.
 	/// </summary>
-	public static bool purchaseDone = PlayerPrefs.GetInt("PurchaseDone", 0) == 1;
+	public static bool purchaseDone;
 	public static bool appstoreInit;
 	public static bool startOver;
 	public static int sceneAddCounter;
@@ -38,15 +38,12 @@ public static class Global
 
 	public static void Init()
 	{
-		purchaseDone = PlayerPrefs.GetInt("PurchaseDone", 0) == 1;
 		player.Load();
 	}
 
 	public static void UpdateCashStatus(bool done)
 	{
 		purchaseDone = done;
-		PlayerPrefs.SetInt("PurchaseDone", done ? 1 : 0);
-		PlayerPrefs.Save();
 	}
 
 	public static bool CanLoadChampionship()

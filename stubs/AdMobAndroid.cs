@@ -1,7 +1,8 @@
 // Stand-in for the AdMob Android plug-in (AdMobAndroid, AdMobAndroidManager, AdMobAdPlacement,
-// AdMobAndroidAd): a banner is shown or removed (bannerShown); an interstitial request is filled at
-// once when Application.internetReachability says reachable and fails ("Network Error") when not;
-// displaying a filled one shows it (interstitialsShown) and closes it at once.
+// AdMobAndroidAd): a banner is shown or removed (bannerShown); an interstitial request is answered
+// half a second later, as a phone answers: filled when Application.internetReachability says
+// reachable then, failed ("Network Error") when not; displaying a filled one shows it
+// (interstitialsShown) and closes it at once.
 using System;
 using UnityEngine;
 
@@ -46,6 +47,11 @@ public static class AdMobAndroid
 	public static void requestInterstital(string adUnitId)
 	{
 		Debug.Log("[AdMob] interstitial requested: " + adUnitId);
+		Host.Later(30, Answer);
+	}
+
+	static void Answer()
+	{
 		interstitialLoaded = Application.internetReachability != NetworkReachability.NotReachable;
 		if (interstitialLoaded) AdMobAndroidManager.FireReceived();
 		else AdMobAndroidManager.FireFailed("Network Error");

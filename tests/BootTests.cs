@@ -6,6 +6,8 @@ public class BootTests : GameTest
 	[Fact]
 	public void BootCountsTheLaunchInitialisesTheServicesAndRollsInTheMenu()
 	{
+		// A saved setting can't stand for a purchase: only the store grants it.
+		PlayerPrefs.SetInt("PurchaseDone", 1);
 		Boot();
 		Assert.Equal(1, PlayerPrefs.GetInt("LaunchCount"));
 		Assert.True("MainMenu" == Scene, Log);

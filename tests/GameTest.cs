@@ -64,8 +64,6 @@ public abstract class GameTest : IDisposable
 			if (f.IsInitOnly) (f.GetValue(null) as IDictionary)?.Clear();
 			else f.SetValue(null, v is PlayerInfo ? new PlayerInfo() : v);
 		}
-		// Global's initializer reads the purchase from PlayerPrefs on a launch.
-		Global.purchaseDone = PlayerPrefs.GetInt("PurchaseDone", 0) == 1;
 	}
 
 	/// <summary>Starts the game as the start does and lets the menu roll in.</summary>

@@ -265,7 +265,8 @@ public class MatchTests : GameTest
 		Assert.False(RatingAndroid.dialogOpen);
 		Assert.False(AdMobAndroid.bannerShown);
 		Assert.Equal(1, AdMobAndroid.interstitialsShown);
-		Global.UpdateCashStatus(true);
+		Unibiller.paidForTesting = true;
+		Run("click DisableAdsButton");
 		Open();
 		Assert.False(Tappable("GoToCashShopAction"));
 	}
@@ -277,7 +278,11 @@ public class MatchTests : GameTest
 		Assert.True(Shown("HelpOverlay"));
 		Run("click HideHelpAction");
 		Assert.False(Shown("HelpOverlay"));
-		Assert.Equal(1, PlayerPrefs.GetInt("HelpShown"));
+		Open();
+		Assert.False(Shown("HelpOverlay"));
+		Launch();
+		Match(MatchInfo.MatchType.FreeKick);
+		Assert.False(Shown("HelpOverlay"));
 		Run("click UpgradeAction");
 		Assert.True(Shown("UpgradeOverlay"));
 		Run("click GoToUpgradeConfirmation", "wait 1");
@@ -288,11 +293,13 @@ public class MatchTests : GameTest
 	public void ReplayShowsTheLastShotAgainAtHalfSpeedThroughTheReplayCamera()
 	{
 		Match(MatchInfo.MatchType.FreeKick);
+		Assert.False(Tappable("ReplayLast"));
 		Vector3 spot = Ball.position;
-		Shoot(3.2f);
+		Shoot(2.5f);
 		Host.Run(1.5f);
 		Vector3 shot = Ball.position;
 		Host.Run(2.5f);
+		int n = Log.Length;
 		Run("click ReplayLast");
 		Assert.Equal(0.5f, Time.timeScale);
 		Assert.True(Find("ReplayCam").GetComponent<Camera>().enabled);
@@ -301,6 +308,7 @@ public class MatchTests : GameTest
 		Host.Run(7);
 		Assert.InRange((Ball.position - shot).magnitude, 0, 0.3f);
 		Assert.Equal("1", Text("Goals"));
+		Assert.DoesNotContain("Keeper", Log.Substring(n));
 		Run("click StopReplay");
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(Find("Main Camera").GetComponent<Camera>().enabled);
@@ -356,9 +364,9 @@ public class MatchTests : GameTest
 		Host.Frame();
 		handle.SendMessage("OnMouseUp");
 		Assert.Equal(40f, Anchor.rotation.eulerAngles.y, 1);
-		Touches((0, p, TouchPhase.Began));
-		Touches((0, p - new Vector3(30, 0, 0), TouchPhase.Moved));
-		Assert.Equal(10f, Anchor.rotation.eulerAngles.y, 1);
+		// The last touch of a drag is its release, so the turn falls a step short of 30°.
+		Run("drag CameraHandle -30 0 0.3");
+		Assert.InRange(Anchor.rotation.eulerAngles.y, 10f, 12f);
 	}
 
 	[Fact]

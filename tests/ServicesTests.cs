@@ -13,7 +13,10 @@ public class ServicesTests : GameTest
 		Assert.Null(Find("Loading"));
 		Assert.True(AdMobAndroid.bannerShown);
 		Assert.Equal(0, AdMobAndroid.interstitialsShown);
-		Run("network on", "wait 23.5");
+		// The boot request fails at 0.5 s, its retry at 30.5 s fails at 31 s, the next goes at 61 s.
+		Run("wait 34");
+		Assert.Equal(3, Log.Split("Interstitial receive failed").Length);
+		Run("network on", "wait 21");
 		Assert.False(AdMobUniversal.IsInterstitialReady());
 		Run("wait 0.5");
 		Assert.True(AdMobUniversal.IsInterstitialReady());

@@ -28,15 +28,13 @@ public class ShopTests : GameTest
 		Unibiller.paidForTesting = true;
 		OpenShop();
 		Run("click DisableAdsButton");
-		Assert.Equal(1, PlayerPrefs.GetInt("PurchaseDone"));
+		Assert.True(Global.purchaseDone);
 		Assert.False(Shown("Overlay") || Tappable("DisableAdsButton") || Tappable("RestoreButton"));
 		Assert.False(Find("OfferText").renderer.enabled);
 		Assert.Empty(Host.Exceptions);
+		int n = Log.Length;
 		Run("key escape", "wait 0.6");
 		Assert.False(AdMobAndroid.bannerShown);
-		Launch();
-		int n = Log.Length;
-		Boot();
 		Run("wait 3.5", "click ChampAction", "wait 3.2", "click NewChampAction", "wait 0.6", "click PickAction", "wait 1", "click PlayButton", "wait 0.1");
 		Assert.Equal("ChampionshipScene", Scene);
 		Assert.DoesNotContain("[AdMob]", Log.Substring(n));

@@ -15,6 +15,7 @@ namespace UnityEngine
 		internal static List<(Object o, double t)> destroys = new List<(Object, double)>();
 		internal static List<Inv> invokes = new List<Inv>();
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
+		static List<(int frame, Action a)> later = new List<(int, Action)>();
 		static List<(string name, Action build)> scenes = new List<(string, Action)>();
 		static Dictionary<(Type, string, bool), MethodInfo> cache = new Dictionary<(Type, string, bool), MethodInfo>();
 		internal static int level = -1, pending = -1, frame;
@@ -68,6 +69,11 @@ namespace UnityEngine
 				if (mi == null) Debug.LogError("Trying to Invoke method: " + i.m.GetType().Name + "." + i.n + " couldn't be called.");
 				else Run(i.m, mi, null, false);
 			}
+			foreach ((int f, Action a) l in later.Where(l => l.frame <= frame).ToList())
+			{
+				later.Remove(l);
+				l.a();
+			}
 			GUI.drawn.Clear();
 			Pass("OnGUI");
 			for (int k = 0; k < destroys.Count; k++)
@@ -78,10 +84,13 @@ namespace UnityEngine
 			Compact();
 		}
 
+		/// <summary>A plug-in's answer, given that many frames later, as a device answers.</summary>
+		internal static void Later(int frames, Action a) => later.Add((frame + frames, a));
+
 		public static void Reset()
 		{
 			foreach (GameObject g in objects) { g.dead = true; foreach (Component c in g.comps) c.dead = true; }
-			objects.Clear(); behaviours.Clear(); pendingAwake.Clear(); destroys.Clear(); invokes.Clear(); coroutines.Clear();
+			objects.Clear(); behaviours.Clear(); pendingAwake.Clear(); destroys.Clear(); invokes.Clear(); coroutines.Clear(); later.Clear();
 			Physics.pairs.Clear();
 			pending = level = -1; op = null; building = false; now = fixedAcc = 0; frame = 0;
 			Time.timeScale = 1; Time.deltaTime = 0;
