@@ -1,10 +1,9 @@
-using System.Linq;
 using UnityEngine;
 
 /// <summary>
 /// A championship of the 16 nations: a group stage of four groups of four (three rounds, 3 points a
-/// win, 1 a draw), then quarter-finals, semi-finals and a final, each tie won by the first side to
-/// win two matches. Only the player's matches are played; the rest are drawn at random.
+/// win), then quarter-finals, semi-finals and a final, each tie won by the first side to win two
+/// matches. No match ends level: the player's plays on past a tie, the rest are won at random.
 /// </summary>
 public class ChampionshipInfo
 {
@@ -71,12 +70,11 @@ public class ChampionshipInfo
 
 	public void InitNextMatch()
 	{
-		Global.matchInfo = new MatchInfo
-		{
-			matchType = phase == ChampionshipPhase.GroupStage ? MatchInfo.MatchType.FreeKick : MatchInfo.MatchType.Penalty,
-			player = playerNation,
-			opponent = currentOpponent
-		};
+		MatchInfo info = new MatchInfo();
+		info.matchType = phase == ChampionshipPhase.GroupStage ? MatchInfo.MatchType.FreeKick : MatchInfo.MatchType.Penalty;
+		info.player = playerNation;
+		info.opponent = currentOpponent;
+		Global.matchInfo = info;
 	}
 
 	/// <summary>
@@ -92,7 +90,7 @@ public class ChampionshipInfo
 		{
 			PlayGroupRound(playerGoals, opponentGoals);
 		}
-		else if (playerGoals != opponentGoals) // a drawn knockout match counts for no one
+		else
 		{
 			currentRound++;
 			if (playerGoals > opponentGoals)
@@ -124,14 +122,9 @@ public class ChampionshipInfo
 		{
 			groupScores[0] += 3;
 		}
-		else if (playerGoals < opponentGoals)
-		{
-			groupScores[currentRound] += 3;
-		}
 		else
 		{
-			groupScores[0]++;
-			groupScores[currentRound]++;
+			groupScores[currentRound] += 3;
 		}
 		// The other two rivals (indices 1-3 without currentRound) play each other.
 		int a = currentRound == 1 ? 2 : 1;
@@ -159,7 +152,11 @@ public class ChampionshipInfo
 		Nationality[] seconds = new Nationality[4];
 		for (int g = 0; g < 4; g++)
 		{
-			Nationality[] members = draw.Skip(4 * g).Take(4).ToArray();
+			Nationality[] members = new Nationality[4];
+			for (int i = 0; i < 4; i++)
+			{
+				members[i] = draw[4 * g + i];
+			}
 			int[] scores = groupScores;
 			if (members[0] != playerNation)
 			{
@@ -172,8 +169,19 @@ public class ChampionshipInfo
 					}
 				}
 			}
-			// Best first; equal points keep the draw order.
-			int[] order = Enumerable.Range(0, 4).OrderByDescending(i => scores[i]).ToArray();
+			// Best first; equal points keep the draw order (an insertion sort passes only lower scores).
+			int[] order = { 0, 1, 2, 3 };
+			for (int i = 1; i < 4; i++)
+			{
+				int o = order[i];
+				int j = i;
+				while (j > 0 && scores[order[j - 1]] < scores[o])
+				{
+					order[j] = order[j - 1];
+					j--;
+				}
+				order[j] = o;
+			}
 			firsts[g] = members[order[0]];
 			seconds[g] = members[order[1]];
 		}
@@ -246,7 +254,12 @@ public class ChampionshipInfo
 		playerNation = Nationality.all[PlayerPrefs.GetInt("ChampPlayer")];
 		currentOpponent = Nationality.all[PlayerPrefs.GetInt("ChampOpponent")];
 		draw = Decode(PlayerPrefs.GetString("ChampDraw"));
-		groupScores = PlayerPrefs.GetString("ChampScores").Split(',').Select(int.Parse).ToArray();
+		string[] scores = PlayerPrefs.GetString("ChampScores").Split(',');
+		groupScores = new int[scores.Length];
+		for (int i = 0; i < scores.Length; i++)
+		{
+			groupScores[i] = int.Parse(scores[i]);
+		}
 		quarter = Decode(PlayerPrefs.GetString("ChampQuarter"));
 		semi = Decode(PlayerPrefs.GetString("ChampSemi"));
 		final = Decode(PlayerPrefs.GetString("ChampFinal"));
@@ -269,7 +282,11 @@ public class ChampionshipInfo
 	{
 		int g = System.Array.IndexOf(draw, playerNation) / 4;
 		groupName = "" + "ABCD"[g];
-		groupMembers = draw.Skip(4 * g).Take(4).ToArray();
+		groupMembers = new Nationality[4];
+		for (int i = 0; i < 4; i++)
+		{
+			groupMembers[i] = draw[4 * g + i];
+		}
 	}
 
 	private static void Swap(Nationality[] a, int i, int j)
@@ -284,11 +301,26 @@ public class ChampionshipInfo
 	/// </summary>
 	private static string Encode(Nationality[] nations)
 	{
-		return string.Join(",", nations.Select(n => System.Array.IndexOf(Nationality.all, n)));
+		string[] indices = new string[nations.Length];
+		for (int i = 0; i < nations.Length; i++)
+		{
+			indices[i] = "" + System.Array.IndexOf(Nationality.all, nations[i]);
+		}
+		return string.Join(",", indices);
 	}
 
 	private static Nationality[] Decode(string s)
 	{
-		return s.Split(',').Select(int.Parse).Select(i => i < 0 ? null : Nationality.all[i]).ToArray();
+		string[] indices = s.Split(',');
+		Nationality[] nations = new Nationality[indices.Length];
+		for (int i = 0; i < indices.Length; i++)
+		{
+			int n = int.Parse(indices[i]);
+			if (n >= 0)
+			{
+				nations[i] = Nationality.all[n];
+			}
+		}
+		return nations;
 	}
 }

@@ -65,6 +65,10 @@ public static class Global
 	/// </summary>
 	public static MatchInfo DebugMatch()
 	{
-		return new MatchInfo { matchType = MatchInfo.MatchType.FreeKick, player = Nationality.all[0], opponent = Nationality.all[1] };
+		MatchInfo info = new MatchInfo();
+		info.matchType = MatchInfo.MatchType.FreeKick;
+		info.player = Nationality.all[0];
+		info.opponent = Nationality.all[1];
+		return info;
 	}
 }

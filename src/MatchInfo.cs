@@ -18,7 +18,6 @@ public class MatchInfo
 	public int ballsMissed;
 	public int ballsDefended;
 	public int opponentGoals;
-	public bool finished;
 
 	/// <summary>
 	/// Balls the player has taken so far.
@@ -28,14 +27,15 @@ public class MatchInfo
 		return ballsGoal + ballsMissed + ballsDefended;
 	}
 
+	/// <summary>
+	/// Called by GameController when the match ends; nothing is kept for it.
+	/// </summary>
 	public void FinishMatch()
 	{
-		finished = true;
 	}
 
 	public void ResetMatch()
 	{
 		ballsGoal = ballsMissed = ballsDefended = opponentGoals = 0;
-		finished = false;
 	}
 }

@@ -83,7 +83,6 @@ public class NationPickController : MonoBehaviour
 		info.player = Nationality.all[current];
 		info.opponent = Nationality.all[(current + Random.Range(1, count)) % count];
 		Global.matchInfo = info;
-		Global.championship = null;
 		fader.FadeOutAndLoad("GameScene");
 	}
 

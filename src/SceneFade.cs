@@ -1,16 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// Fades the screen out through the cover quad, when there is one, then loads the level.
+/// Waits fadeTime, then loads the level.
 /// </summary>
 public class SceneFade : MonoBehaviour
 {
 	public float fadeTime = 0.5f;
-
-	/// <summary>
-	/// Optional full-screen black quad in front of the camera.
-	/// </summary>
-	public Renderer cover;
 
 	private string level;
 
@@ -22,10 +17,6 @@ public class SceneFade : MonoBehaviour
 			return;
 		}
 		this.level = level;
-		if (cover)
-		{
-			iTween.FadeTo(cover.gameObject, 1f, fadeTime);
-		}
 		Invoke("Load", fadeTime);
 	}
 

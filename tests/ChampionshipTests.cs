@@ -169,15 +169,15 @@ public class ChampionshipTests : GameTest
 	// ---- The rules, on ChampionshipInfo itself
 
 	[Fact]
-	public void GroupScoresThreeAWinOneADrawAndSendsTheTopTwoToCrossedQuarterPairs()
+	public void GroupScoresThreeAWinAndSendsTheTopTwoToCrossedQuarterPairs()
 	{
 		Random.seed = 7;
 		ChampionshipInfo c = new ChampionshipInfo(Nationality.all[5]);
-		c.AdvancePhase(2, 2);
-		Assert.Equal(new[] { 1, 1 }, c.groupScores.Take(2));
+		c.AdvancePhase(2, 1);
+		Assert.Equal(new[] { 3, 0 }, c.groupScores.Take(2));
 		c.AdvancePhase(0, 1);
 		c.AdvancePhase(1, 0);
-		Assert.Equal(4, c.groupScores[0]);
+		Assert.Equal(6, c.groupScores[0]);
 		int[] top = Enumerable.Range(0, 4).OrderByDescending(i => c.groupScores[i]).ToArray();
 		// A1-B2, B1-A2, C1-D2, D1-C2
 		int g = "ABCD".IndexOf(c.groupName);
@@ -189,14 +189,13 @@ public class ChampionshipTests : GameTest
 	}
 
 	[Fact]
-	public void KnockoutTieGoesToTheFirstToTwoWinsADrawCountingForNoOne()
+	public void KnockoutTieGoesToTheFirstToTwoWins()
 	{
 		ChampionshipInfo c = new ChampionshipInfo(Nationality.all[0]);
 		c.AdvancePhase();
 		int pos = c.playerLadderPos;
 		Assert.Equal(c.quarter[pos ^ 1], c.currentOpponent);
 		c.AdvancePhase(1, 0);
-		c.AdvancePhase(2, 2);
 		c.AdvancePhase(0, 1);
 		Assert.Equal((ChampionshipInfo.ChampionshipPhase.Quarter, 3, 1), (c.phase, c.currentRound, c.roundsWon));
 		c.AdvancePhase(1, 0);
