@@ -19,12 +19,12 @@ public static class RatingAndroid
 		dialogOpen = true;
 	}
 
-	public static bool Answer(string option)
+	public static void Answer(string option)
 	{
 		if (!dialogOpen)
 		{
 			Debug.Log("[Rating] no rating dialog is open");
-			return false;
+			return;
 		}
 		dialogOpen = false;
 		Debug.Log("[Rating] answered: " + option);
@@ -32,10 +32,9 @@ public static class RatingAndroid
 		if (!target)
 		{
 			Debug.Log("[Rating] no callback object " + callbackName);
-			return true;
+			return;
 		}
 		target.SendMessage("ButtonPressed", option);
 		if (option == "Rate") target.SendMessage("AppRated");
-		return true;
 	}
 }

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using UnityEngine;
 #pragma warning disable CS0067 // onPurchaseCancelled: nobody cancels here, so it is never raised
 
-public enum UnibillState { SUCCESS, SUCCESS_WITH_ERRORS, CRITICAL_ERROR }
+public enum UnibillState { SUCCESS }
 
 public class PurchasableItem
 {

@@ -5,8 +5,8 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-	public enum EaseType { linear, easeOutSine, easeInOutSine, easeOutCubic, easeInOutCubic, easeOutBack }
-	public enum LoopType { none, loop, pingPong }
+	public enum EaseType { easeOutSine, easeInOutSine, easeOutCubic, easeOutBack }
+	public enum LoopType { none, pingPong }
 
 	string kind;
 	Hashtable h;
@@ -27,7 +27,7 @@ public class iTween : MonoBehaviour
 
 	static float F(Hashtable h, string k, float def) => h[k] == null ? def : Convert.ToSingle(h[k]);
 	static Vector3 V(Hashtable h, string k, Vector3 cur) =>
-		h[k] is Vector3 v ? v : h[k] is Transform t ? t.position : new Vector3(F(h, "x", cur.x), F(h, "y", cur.y), F(h, "z", cur.z));
+		h[k] is Vector3 v ? v : new Vector3(F(h, "x", cur.x), F(h, "y", cur.y), F(h, "z", cur.z));
 
 	static iTween Go(GameObject g, string kind, Hashtable h)
 	{
@@ -38,7 +38,7 @@ public class iTween : MonoBehaviour
 		t.time = F(h, "time", 1);
 		t.local = h["islocal"] is bool l && l;
 		object lt = h["looptype"];
-		t.loop = lt is LoopType x ? x : lt is string s ? (LoopType)Enum.Parse(typeof(LoopType), s, true) : LoopType.none;
+		t.loop = lt is LoopType x ? x : LoopType.none;
 		t.born = Time.time;
 		return t;
 	}
@@ -65,8 +65,7 @@ public class iTween : MonoBehaviour
 	public static void RotateBy(GameObject g, Vector3 amount, float time) => RotateBy(g, Hash("amount", amount, "time", time));
 	public static void RotateBy(GameObject g, Hashtable h) => Go(g, "rotateby", h);
 	public static void FadeTo(GameObject g, float alpha, float time) => FadeTo(g, Hash("alpha", alpha, "time", time));
-	public static void FadeTo(GameObject g, Hashtable h) => ColorTo(g, Hash("a", F(h, "alpha", F(h, "amount", 0)), "time", h["time"], "delay", h["delay"],
-		"oncomplete", h["oncomplete"], "oncompletetarget", h["oncompletetarget"]));
+	public static void FadeTo(GameObject g, Hashtable h) => ColorTo(g, Hash("a", F(h, "alpha", F(h, "amount", 0)), "time", h["time"], "delay", h["delay"]));
 	public static void FadeFrom(GameObject g, float alpha, float time) => FadeFrom(g, Hash("alpha", alpha, "time", time));
 	public static void FadeFrom(GameObject g, Hashtable h)
 	{
@@ -114,8 +113,8 @@ public class iTween : MonoBehaviour
 					end = new Color[c0.Length];
 					for (int i = 0; i < end.Length; i++)
 					{
-						Color c = h["color"] is Color k ? k : c0[i];
-						end[i] = new Color(F(h, "r", c.r), F(h, "g", c.g), F(h, "b", c.b), F(h, "a", c.a));
+						Color c = c0[i];
+						end[i] = new Color(c.r, c.g, c.b, F(h, "a", c.a));
 					}
 				}
 				c1 = end;
@@ -156,10 +155,6 @@ public class iTween : MonoBehaviour
 		Apply(1);
 		GameObject target = h["oncompletetarget"] as GameObject ?? gameObject;
 		DestroyImmediate(this);
-		if (h["oncomplete"] is string m)
-		{
-			if (h["oncompleteparams"] != null) target.SendMessage(m, h["oncompleteparams"]);
-			else target.SendMessage(m);
-		}
+		if (h["oncomplete"] is string m) target.SendMessage(m);
 	}
 }

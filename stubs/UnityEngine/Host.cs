@@ -190,7 +190,6 @@ namespace UnityEngine
 		public static int loadedLevel => Host.level;
 		public static string loadedLevelName => Host.SceneName;
 		public static void Quit() => Host.QuitRequested = true;
-		public static void LoadLevel(int i) => Host.pending = i;
 		public static void LoadLevel(string n)
 		{
 			int i = Host.SceneIndex(n);
@@ -219,7 +218,6 @@ namespace UnityEngine
 		public static bool multiTouchEnabled { get; set; }
 		public static bool GetKeyDown(KeyCode k) => down.Contains(k);
 		public static Touch[] touches => (Touch[])ts.Clone();
-		public static int touchCount => ts.Length;
 		public static void SetKeyDown(KeyCode k) => down.Add(k);
 		public static void SetTouches(params Touch[] t) => ts = t ?? new Touch[0];
 		internal static void Clear() { down.Clear(); ts = new Touch[0]; }

@@ -9,7 +9,6 @@ namespace UnityEngine
 		internal bool awoken, started;
 
 		public void Invoke(string n, float t) => Host.invokes.Add(new Host.Inv { m = this, n = n, t = Host.now + t });
-		public void CancelInvoke() => Host.invokes.RemoveAll(i => ReferenceEquals(i.m, this));
 		public void CancelInvoke(string n) => Host.invokes.RemoveAll(i => ReferenceEquals(i.m, this) && i.n == n);
 
 		public Coroutine StartCoroutine(string n) => Host.Call(this, n) is IEnumerator e ? StartCoroutine(e) : null;

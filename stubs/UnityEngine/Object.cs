@@ -51,15 +51,12 @@ namespace UnityEngine
 		public Collider collider => gameObject.collider;
 		public Rigidbody rigidbody => gameObject.rigidbody;
 		public Animation animation => gameObject.animation;
-		public Camera camera => gameObject.camera;
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-		public Component GetComponent(Type t) => gameObject.GetComponent(t);
 		public Component GetComponent(string t) => gameObject.GetComponent(t);
 		public T[] GetComponents<T>() where T : Component => gameObject.GetComponents<T>();
 		public T GetComponentInChildren<T>() where T : Component => gameObject.GetComponentInChildren<T>();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component => gameObject.GetComponentsInChildren<T>(includeInactive);
 		public void SendMessage(string m) => gameObject.SendMessage(m);
-		public void SendMessage(string m, object a) => gameObject.SendMessage(m, a);
 	}
 
 	public class Behaviour : Component

@@ -37,19 +37,14 @@ namespace UnityEngine
 	public class Collision
 	{
 		public Collider collider;
-		public Rigidbody rigidbody;
-		public Vector3 relativeVelocity;
 		public Transform transform => collider.transform;
-		public GameObject gameObject => collider.gameObject;
 	}
 
 	public struct RaycastHit
 	{
-		public Vector3 point, normal;
 		public float distance;
 		public Collider collider;
 		public Transform transform => collider?.transform;
-		public Rigidbody rigidbody => collider?.rigidbody;
 	}
 
 	public class Rigidbody : Component
@@ -74,7 +69,6 @@ namespace UnityEngine
 			else vel += m == ForceMode.Impulse ? f / mass : f;
 		}
 		public void Sleep() { v = w = acc = tacc = Vector3.zero; asleep = true; }
-		public void WakeUp() => asleep = false;
 	}
 
 	public static class Physics
@@ -122,7 +116,7 @@ namespace UnityEngine
 				if (c.isTrigger) entered.Add((c, te));
 				else if (ax >= 0 && te < hit) { hit = te; axis = ax; hc = c; }
 			}
-			Vector3 vin = rb.v, c1 = c0 + d * hit;
+			Vector3 c1 = c0 + d * hit;
 			if (hc != null) { c1[axis] -= Math.Sign(d[axis]) * 1e-4f; rb.v[axis] *= -0.5f; }
 			if (c1.y - e.y < 0) { c1.y = e.y; if (rb.v.y < 0) rb.v.y = 0; }
 			if (c1.y - e.y <= 1e-3f) { rb.v.x *= 0.98f; rb.v.z *= 0.98f; }
@@ -136,8 +130,8 @@ namespace UnityEngine
 			// A trigger that caught the body (made it kinematic or switched its collider off) ends the step.
 			if (hc != null && own.enabled && !rb.kin && pairs.Add((own, hc)))
 			{
-				Host.Send(rb.gameObject, "OnCollisionEnter", new Collision { collider = hc, rigidbody = hc.rigidbody, relativeVelocity = vin }, true, false);
-				Host.Send(hc.gameObject, "OnCollisionEnter", new Collision { collider = own, rigidbody = rb, relativeVelocity = vin }, true, false);
+				Host.Send(rb.gameObject, "OnCollisionEnter", new Collision { collider = hc }, true, false);
+				Host.Send(hc.gameObject, "OnCollisionEnter", new Collision { collider = own }, true, false);
 			}
 			var fb = new Bounds(c1, e * 2 + Vector3.one * 0.02f);
 			pairs.RemoveWhere(p => ReferenceEquals(p.Item1, own) && !fb.Intersects(p.Item2.bounds));
@@ -172,9 +166,7 @@ namespace UnityEngine
 						Bounds b = k.bounds;
 						if (!Sweep(ray.origin, ray.direction * dist, b.min, b.max, out float te, out int ax) || ax < 0) continue;
 						if (hit.collider != null && te * dist >= hit.distance) continue;
-						Vector3 n = Vector3.zero;
-						n[ax] = -Math.Sign(ray.direction[ax]);
-						hit = new RaycastHit { collider = k, distance = te * dist, point = ray.GetPoint(te * dist), normal = n };
+						hit = new RaycastHit { collider = k, distance = te * dist };
 					}
 			return hit.collider != null;
 		}

@@ -17,17 +17,16 @@ namespace UnityEngine
 	{
 		public bool useWorldSpace = true;
 		public Vector3[] positions = new Vector3[0];
-		public float startWidth, endWidth;
 		public void SetVertexCount(int n) => Array.Resize(ref positions, n);
 		public void SetPosition(int i, Vector3 p) => positions[i] = p;
-		public void SetWidth(float a, float b) { startWidth = a; endWidth = b; }
+		public void SetWidth(float a, float b) { }
 	}
 
-	public class Texture : Object { public int width, height; }
+	public class Texture : Object { }
 
 	public class Texture2D : Texture
 	{
-		public Texture2D(int w, int h) { width = w; height = h; name = ""; }
+		public Texture2D(int w, int h) { name = ""; }
 	}
 
 	public class Material : Object
@@ -48,7 +47,7 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60, orthographicSize = 5, nearClipPlane = 0.3f, farClipPlane = 1000, depth;
+		public float fieldOfView = 60, orthographicSize = 5, nearClipPlane = 0.3f, farClipPlane = 1000;
 		public bool orthographic;
 		public bool isOrthoGraphic { get => orthographic; set => orthographic = value; }
 		public float aspect => (float)Screen.width / Screen.height;
@@ -83,19 +82,15 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public int playCount;
-		public bool isPlaying;
-		public void Play() { playCount++; isPlaying = true; }
-		public void Stop() => isPlaying = false;
+		public void Play() { playCount++; }
 	}
 
 	public class AnimationClip : Object { public float length = 1; }
 
 	public class AnimationState
 	{
-		public string name;
 		public float speed = 1;
 		public AnimationClip clip;
-		public float length => clip.length;
 	}
 
 	public class Animation : Behaviour
@@ -106,14 +101,13 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (!states.TryGetValue(n, out AnimationState s)) states[n] = s = new AnimationState { name = n, clip = new AnimationClip { name = n } };
+				if (!states.TryGetValue(n, out AnimationState s)) states[n] = s = new AnimationState { clip = new AnimationClip { name = n } };
 				return s;
 			}
 		}
 		public AnimationClip GetClip(string n) => this[n].clip;
 		public bool Play(string n) { played.Add(n); return true; }
 		public AnimationState PlayQueued(string n) { played.Add(n); return this[n]; }
-		public void CrossFade(string n) => Play(n);
 		public void CrossFade(string n, float t) => Play(n);
 		public void Stop() { }
 	}
@@ -122,6 +116,5 @@ namespace UnityEngine
 	{
 		public bool isPlaying;
 		public void Play() => isPlaying = true;
-		public void Stop() => isPlaying = false;
 	}
 }

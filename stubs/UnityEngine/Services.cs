@@ -7,17 +7,16 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, Menu = 319 }
+	public enum KeyCode { Escape = 27 }
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public enum RuntimePlatform { OSXEditor, WindowsEditor, IPhonePlayer, Android }
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-	public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
+	public enum TouchPhase { Began, Moved, Ended, Canceled }
+	public enum RuntimePlatform { Android }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
+	public static class SleepTimeout { public const int NeverSleep = -1; }
 
 	public static class Debug
 	{
 		public static void Log(object m) => Console.WriteLine(m == null ? "Null" : m.ToString());
-		public static void LogWarning(object m) => Log(m);
 		public static void LogError(object m) => Log(m);
 	}
 
@@ -44,14 +43,11 @@ namespace UnityEngine
 		static void Set(string k, string v) { D[k] = v; Save(); }
 		static string Get(string k, char type) => D.TryGetValue(k, out string v) && v.Length > 0 && v[0] == type ? v.Substring(1) : null;
 		public static void SetInt(string k, int v) => Set(k, "i" + v.ToString(CultureInfo.InvariantCulture));
-		public static void SetFloat(string k, float v) => Set(k, "f" + v.ToString("R", CultureInfo.InvariantCulture));
 		public static void SetString(string k, string v) => Set(k, "s" + v);
 		public static int GetInt(string k, int def = 0) => Get(k, 'i') is string s ? int.Parse(s, CultureInfo.InvariantCulture) : def;
-		public static float GetFloat(string k, float def = 0) => Get(k, 'f') is string s ? float.Parse(s, CultureInfo.InvariantCulture) : def;
 		public static string GetString(string k, string def = "") => Get(k, 's') ?? def;
 		public static bool HasKey(string k) => D.ContainsKey(k);
 		public static void DeleteKey(string k) { if (D.Remove(k)) Save(); }
-		public static void DeleteAll() { D.Clear(); Save(); }
 		public static void Save() => File.WriteAllLines(path, D.Select(p => Uri.EscapeDataString(p.Key) + " " + Uri.EscapeDataString(p.Value)));
 	}
 

@@ -31,7 +31,6 @@ namespace UnityEngine
 			}
 		}
 		public Transform root => (object)p == null ? this : p.root;
-		public int childCount => children.Count;
 		public Transform GetChild(int i) => children[i];
 		public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 		public bool IsChildOf(Transform t) => ReferenceEquals(this, t) || ((object)p != null && p.IsChildOf(t));
@@ -57,9 +56,7 @@ namespace UnityEngine
 			set => localRotation = (object)p == null ? value : Quaternion.Inverse(p.rotation) * value;
 		}
 		public Vector3 lossyScale => (object)p == null ? localScale : Vector3.Scale(p.lossyScale, localScale);
-		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
-		public Vector3 forward => rotation * Vector3.forward;
 
 		public Vector3 TransformPoint(Vector3 v)
 		{
@@ -72,7 +69,6 @@ namespace UnityEngine
 			return Div(Quaternion.Inverse(localRotation) * (l - localPosition), localScale);
 		}
 		public void Rotate(float x, float y, float z) => localRotation = localRotation * Quaternion.Euler(x, y, z);
-		public void Rotate(Vector3 e) => Rotate(e.x, e.y, e.z);
 
 		static Vector3 Div(Vector3 a, Vector3 b) => new Vector3(b.x == 0 ? a.x : a.x / b.x, b.y == 0 ? a.y : a.y / b.y, b.z == 0 ? a.z : a.z / b.z);
 	}
