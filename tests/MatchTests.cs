@@ -335,6 +335,7 @@ public class MatchTests : GameTest
 		Leave();
 		Assert.True(RatingAndroid.dialogOpen);
 		Run("rate Rate");
+		Assert.Equal(1, PlayerPrefs.GetInt("RaterShown"));
 		Open();
 		Leave();
 		Assert.False(RatingAndroid.dialogOpen);

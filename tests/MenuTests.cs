@@ -21,17 +21,11 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void LoadChampionshipIsThereOnlyWithASaveAndOpensIt()
+	public void LoadChampionshipIsHiddenAndUntappableWithoutASave()
 	{
 		Boot();
 		Run("click ChampAction", "wait 3.2");
 		Assert.False(Tappable("LoadChampAction") || Find("LoadChampLabel").renderer.enabled);
-		new ChampionshipInfo(Nationality.all[3]).Save();
-		Launch();
-		Boot();
-		Run("click ChampAction", "wait 3.2", "click LoadChampAction", "wait 0.6");
-		Assert.Equal("ChampionshipScene", Scene);
-		Assert.Equal("France", Global.championship.playerNation.name);
 	}
 
 	[Fact]

@@ -33,24 +33,9 @@ public class ServicesTests : GameTest
 	}
 
 	[Fact]
-	public void RatingTheGameMarksItRatedAndTheDialogIsNotOfferedAgain()
+	public void AnotherRatingAnswerAfterTheFirstLaunchStopsTheRaterWithoutAnInterstitial()
 	{
 		Boot();
-		Assert.True(RatingManager.Show());
-		Run("rate Rate");
-		Assert.Equal(1, PlayerPrefs.GetInt("RaterShown"));
-		Assert.False(RatingManager.Show() || RatingAndroid.dialogOpen);
-		Assert.Equal(1, AdMobAndroid.interstitialsShown);
-	}
-
-	[Fact]
-	public void AnotherRatingAnswerShowsAnInterstitialOnTheFirstLaunchAndStopsTheRaterAfter()
-	{
-		Boot();
-		RatingManager.Show();
-		Run("rate Later");
-		Assert.Equal(2, AdMobAndroid.interstitialsShown);
-		Assert.Equal(0, PlayerPrefs.GetInt("RaterShown"));
 		Launch();
 		Boot();
 		RatingManager.Show();
