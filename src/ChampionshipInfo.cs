@@ -152,11 +152,7 @@ public class ChampionshipInfo
 		Nationality[] seconds = new Nationality[4];
 		for (int g = 0; g < 4; g++)
 		{
-			Nationality[] members = new Nationality[4];
-			for (int i = 0; i < 4; i++)
-			{
-				members[i] = draw[4 * g + i];
-			}
+			Nationality[] members = Group(g);
 			int[] scores = groupScores;
 			if (members[0] != playerNation)
 			{
@@ -282,11 +278,20 @@ public class ChampionshipInfo
 	{
 		int g = System.Array.IndexOf(draw, playerNation) / 4;
 		groupName = "" + "ABCD"[g];
-		groupMembers = new Nationality[4];
+		groupMembers = Group(g);
+	}
+
+	/// <summary>
+	/// The four members of group g (0-3) as drawn.
+	/// </summary>
+	private Nationality[] Group(int g)
+	{
+		Nationality[] members = new Nationality[4];
 		for (int i = 0; i < 4; i++)
 		{
-			groupMembers[i] = draw[4 * g + i];
+			members[i] = draw[4 * g + i];
 		}
+		return members;
 	}
 
 	private static void Swap(Nationality[] a, int i, int j)
