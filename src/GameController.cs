@@ -233,6 +233,7 @@ public class GameController : MonoBehaviour
             // Rotate the camera
             camController.ChangeRotation(Quaternion.LookRotation(new Vector3(0f, -playerDirection.y, -playerDirection.z)));
 
+            playerDirection += keeper.transform.position;
             playerDirection.y = height;
             wall.transform.position = playerDirection;
 

@@ -19,13 +19,13 @@ public class GoogleBan {
 	}
 	
 	public static void hideBanner(){
-		// Off Android adMobJavaClass stays null, so the CallStatic here fails there.
+		// Off Android adMobJavaClass stays null and there is no banner to hide.
 		initMePlease();
-		adMobJavaClass.CallStatic("hideAd");
+		if(adMobJavaClass!=null) adMobJavaClass.CallStatic("hideAd");
 	}
 	
 	public static void showBanner(){
 		initMePlease();
-		adMobJavaClass.CallStatic("showAd");
+		if(adMobJavaClass!=null) adMobJavaClass.CallStatic("showAd");
 	}
 }

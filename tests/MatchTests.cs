@@ -69,7 +69,7 @@ public class MatchTests : GameTest
 		Match(MatchInfo.MatchType.Penalty);
 		Assert.Equal(new Vector3(0, 0.11f, -11), Ball.position);
 		Assert.Equal(2, Array.FindAll(Find("Wall").GetComponentsInChildren<Transform>(), t => t.gameObject.activeSelf && t.name == "WallMember").Length);
-		Assert.Equal(-9.45f, Find("Wall").transform.position.z, 2);
+		Assert.Equal(-9.95f, Find("Wall").transform.position.z, 2);
 		Assert.NotEqual(0f, Anchor.rotation.eulerAngles.x);
 		Shoot(3.2f);
 		Host.Run(1.9f);
