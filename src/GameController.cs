@@ -177,7 +177,7 @@ public class GameController : MonoBehaviour
         // destroyed.
         if (Global.purchaseDone)
         {
-            foreach (Transform t in this.cashShopButton)
+            foreach (Transform t in cashShopButton)
             {
                 if (t.renderer)
                 {
@@ -251,7 +251,7 @@ public class GameController : MonoBehaviour
         }
         else
         {
-            playerModelUniform.mainTexture = (Texture2D)(Resources.Load("Textures/Uniforms/" + matchInfo.player.uniformTextureName, typeof(Texture2D)));
+            playerModelUniform.mainTexture = (Texture2D)Resources.Load("Textures/Uniforms/" + matchInfo.player.uniformTextureName, typeof(Texture2D));
         }
 
 
@@ -263,7 +263,7 @@ public class GameController : MonoBehaviour
         }
         else
         {
-            keeperModelUniform.mainTexture = (Texture2D)(Resources.Load("Textures/Uniforms/" + matchInfo.opponent.uniformTextureName, typeof(Texture2D)));
+            keeperModelUniform.mainTexture = (Texture2D)Resources.Load("Textures/Uniforms/" + matchInfo.opponent.uniformTextureName, typeof(Texture2D));
         }
 
         keeperSocks.color = matchInfo.opponent.sockColor;
@@ -292,7 +292,7 @@ public class GameController : MonoBehaviour
             SwapLocalZ(points2[0].transform.parent);
             // Time attack starts at 60 seconds; the countdown only starts once setTimeCounterTrue
             // runs 1.5 s later.
-            points[0].text = (string.Empty) + 60;
+            points[0].text = "60";
             timecounter = 60;
             counttimemode = false;
         }
@@ -303,8 +303,8 @@ public class GameController : MonoBehaviour
             SwapLocalZ(points2[0].transform.parent);
         }
 
-        flagMaterial[0].mainTexture = (Texture2D)(Resources.Load("Textures/Flags/" + matchInfo.player.flagTextureName, typeof(Texture2D)));
-        flagMaterial[1].mainTexture = (Texture2D)(Resources.Load("Textures/Flags/" + matchInfo.opponent.flagTextureName, typeof(Texture2D)));
+        flagMaterial[0].mainTexture = (Texture2D)Resources.Load("Textures/Flags/" + matchInfo.player.flagTextureName, typeof(Texture2D));
+        flagMaterial[1].mainTexture = (Texture2D)Resources.Load("Textures/Flags/" + matchInfo.opponent.flagTextureName, typeof(Texture2D));
 
         if (PlayerPrefs.GetInt("HelpShown", 0) == 1)
         {
@@ -334,13 +334,13 @@ public class GameController : MonoBehaviour
         else
         {
             playerModel.Play("kick");
-            base.Invoke("setMainCamera", 1f);
+            Invoke("setMainCamera", 1f);
             if(Global.czyPalec == 0)
             {
                 palec.Invoke("FingerOn", 1.5f);
                 Global.czyPalec = 1;
             }
-            base.Invoke("setTimeCounterTrue", 1.5f);
+            Invoke("setTimeCounterTrue", 1.5f);
         }
     }
 
@@ -353,7 +353,7 @@ public class GameController : MonoBehaviour
 	{
 
         // Don't call ads and rating when you are switching into cash shop
-        if (this.goToShop || Global.startOver)
+        if (goToShop || Global.startOver)
         {
             return;
         }
@@ -422,7 +422,7 @@ public class GameController : MonoBehaviour
         // at 00:00 and the game finishes once, since counttimemode turns off.
         if (timecounter > -0.01f)
         {
-            points[0].text = (string.Empty) + ((string.Format("{0:00.00}", timecounter)));
+            points[0].text = string.Format("{0:00.00}", timecounter);
 
             if (timecounter > 25f)
             {
@@ -590,7 +590,7 @@ public class GameController : MonoBehaviour
 
                         iTween.MoveBy(timeText.gameObject, iTween.Hash("y", 1f, "time", 1.5f, "easetype", iTween.EaseType.easeOutSine, "islocal", true));
 
-                        base.Invoke("MoveTimeText", 1.5f);
+                        Invoke("MoveTimeText", 1.5f);
 
                     }                 
                     Global.player.totalBallsGoal++;
@@ -612,11 +612,11 @@ public class GameController : MonoBehaviour
 			}
 
             UpdateStats();
-            scores[0].text = (string.Empty) + matchInfo.ballsGoal;
-            points2[0].text = (string.Empty) + matchInfo.ballsGoal;
+            scores[0].text = "" + matchInfo.ballsGoal;
+            points2[0].text = "" + matchInfo.ballsGoal;
 
             // Before champMode or free game
-            points[1].text = (string.Empty) + matchInfo.ballsGoal;
+            points[1].text = "" + matchInfo.ballsGoal;
 
             if (finishType == BallFinishType.Goal)
             {
@@ -717,11 +717,11 @@ public class GameController : MonoBehaviour
     {
         // Opponent scores with chance 1 in 3 for penalties, 1 in 4 otherwise; challenges use 1 in
         // 3.
-        bool result = matchInfo.matchType == MatchInfo.MatchType.Penalty ? UnityEngine.Random.Range(0, 3) == 0 : UnityEngine.Random.Range(0, 4) == 0;
+        bool result = matchInfo.matchType == MatchInfo.MatchType.Penalty ? Random.Range(0, 3) == 0 : Random.Range(0, 4) == 0;
 
         if (Global.matchInfo.matchType == MatchInfo.MatchType.OneHitChallenge || Global.matchInfo.matchType == MatchInfo.MatchType.TimeAttackChallenge)
         {
-            result = UnityEngine.Random.Range(0, 3) == 0;
+            result = Random.Range(0, 3) == 0;
         }
 
         if (result)
@@ -729,7 +729,7 @@ public class GameController : MonoBehaviour
             opponentShotResult.renderer.material.color = Color.red;
             opponentShotResult.text = "SCORED!";
             // The opponent goal count is incremented before being shown.
-            scores[1].text = (string.Empty) + ++matchInfo.opponentGoals;
+            scores[1].text = "" + ++matchInfo.opponentGoals;
         }
         else
         {
@@ -756,7 +756,7 @@ public class GameController : MonoBehaviour
         int totalBalls = matchInfo.TotalBalls();
         // On a tie at the limit, five more balls are added instead of ending; any other score at
         // the limit ends the match.
-        if (totalBalls == this.maxBalls)
+        if (totalBalls == maxBalls)
         {
             if (matchInfo.ballsGoal == matchInfo.opponentGoals)
             {
@@ -818,9 +818,9 @@ public class GameController : MonoBehaviour
 
     private void UpdateStats()
     {
-        stats[0].text = (string.Empty) + matchInfo.ballsGoal;
-        stats[1].text = (string.Empty) + matchInfo.ballsDefended;
-        stats[2].text = (string.Empty) + matchInfo.ballsMissed;
+        stats[0].text = "" + matchInfo.ballsGoal;
+        stats[1].text = "" + matchInfo.ballsDefended;
+        stats[2].text = "" + matchInfo.ballsMissed;
     }
 
     private void MakeReplayAvailable()
@@ -835,11 +835,11 @@ public class GameController : MonoBehaviour
         this.swipeVector = swipeVector;
         // The swipe is stored even when ignored; the kick only fires in Setup state, so swipes
         // during flight or replay do nothing.
-        if (this.state == BallState.Setup)
+        if (state == BallState.Setup)
         {
             this.timeTaken = timeTaken;
             clickSound.Play();
-            this.Fire();
+            Fire();
         }
     }
 
@@ -945,7 +945,7 @@ public class GameController : MonoBehaviour
         SwapLocalZ(cashShopOverlay);
         AdManager.instance.EnteredShop();
 		// Flag makes OnDestroy skip ads and the rating prompt when the scene is left for the shop.
-		this.goToShop = true;
+		goToShop = true;
 
     }
     

@@ -22,18 +22,18 @@ public class KeeperCollisionFeedback : MonoBehaviour {
 	/// </summary>
 	public void OnTriggerEnter(Collider other)
 	{
-		if(other.transform == this.keeper.ball)
+		if(other.transform == keeper.ball)
 		{
-            this.keeper.ball.parent = stickLoc.transform;
+            keeper.ball.parent = stickLoc;
             
             // Scale is set explicitly because parenting to stickLoc would otherwise change the
             // ball's size.
-            this.keeper.ball.localScale = new Vector3(0.6631258f, 0.6631258f, 0.6631258f);
+            keeper.ball.localScale = new Vector3(0.6631258f, 0.6631258f, 0.6631258f);
 			keeper.ball.rigidbody.isKinematic = true;
 
 			keeper.ball.localPosition = Vector3.zero;
 
-			this.keeper.Collided(true);
+			keeper.Collided(true);
 			keeper.ball.collider.enabled = false;
 		}
 	}
@@ -44,7 +44,7 @@ public class KeeperCollisionFeedback : MonoBehaviour {
 		// slowed via Brake.
 		if(collision.transform == keeper.ball)
 		{
-			this.keeper.Collided(false);
+			keeper.Collided(false);
 			keeper.ball.SendMessage("Brake");
 		}
 	}
