@@ -93,7 +93,7 @@ public class AdManager : MonoBehaviour {
 
             AdMobUniversal.canShowInterstitial = true;
             if(AdMobUniversal.IsInterstitialReady()) {
-                instance. Invoke("ShowInterstitialAfterDelay", inGameInterstitialDelay);
+                instance.Invoke("ShowInterstitialAfterDelay", inGameInterstitialDelay);
             }
         }
     }

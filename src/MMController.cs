@@ -121,7 +121,7 @@ public class MMController : MonoBehaviour
 		{
 			// Each button leaves 0.2 s after the one before; the Reset oncomplete sends them back
 			// to their start x off screen.
-			iTween.MoveBy((GameObject)currentMenu[i], iTween.Hash("x", -15, "time", 1f, "delay", i/5f, "oncomplete", "Reset"));
+			iTween.MoveBy(currentMenu[i], iTween.Hash("x", -15, "time", 1f, "delay", i/5f, "oncomplete", "Reset"));
 		}
 	}
 	
@@ -131,10 +131,10 @@ public class MMController : MonoBehaviour
 		// The last button is tweened separately so only its completion sets readyForInput.
 		for (int i=0; i<currentMenu.Length - 1; i++)
 		{
-			iTween.MoveBy((GameObject) currentMenu[i], iTween.Hash("x", menuOffset, "time", 1f,"delay", 0.5f + i/5f, "easetype", iTween.EaseType.easeOutBack));
+			iTween.MoveBy(currentMenu[i], iTween.Hash("x", menuOffset, "time", 1f,"delay", 0.5f + i/5f, "easetype", iTween.EaseType.easeOutBack));
 		}
 		// With 4 buttons the last delay is 0.5 + 3/5 = 1.1 s, so input returns after about 2.1 s.
-		iTween.MoveBy((GameObject) currentMenu[currentMenu.Length - 1],
+		iTween.MoveBy(currentMenu[currentMenu.Length - 1],
 		              iTween.Hash("x", menuOffset, "time", 1f,
 		                          "delay", 0.5f + (currentMenu.Length-1)/5f,
 		            	          "easetype", iTween.EaseType.easeOutBack,

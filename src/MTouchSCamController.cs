@@ -65,7 +65,7 @@ void Update()
 		{
 			if(managedTouches.ContainsKey(touch.fingerId))
 			{
-				managedObject = (GameObject) managedTouches[touch.fingerId] as GameObject;
+				managedObject = managedTouches[touch.fingerId] as GameObject;
 				managedObject.SendMessage("OnTouchUp");
 				managedTouches.Remove(touch.fingerId);
 				
@@ -75,7 +75,7 @@ void Update()
 		{
 			// Hashtable indexing returns null for an unknown finger, so untracked moves are
 			// skipped here.
-			managedObject = (GameObject) managedTouches[touch.fingerId] as GameObject;
+			managedObject = managedTouches[touch.fingerId] as GameObject;
 			if(managedObject)
 			{
 				managedObject.SendMessage("OnTouchMove", touch.position);
