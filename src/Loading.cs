@@ -19,10 +19,8 @@ public class Loading : MonoBehaviour {
 
 	void Awake() {
 		instance = this;
-		/// launch count
-		int l_launchCount = PlayerPrefs.GetInt("LaunchCount", 0);
-		l_launchCount++;
-		launchCount = l_launchCount;
+		// launch count
+		launchCount = PlayerPrefs.GetInt("LaunchCount", 0) + 1;
 		PlayerPrefs.SetInt("LaunchCount", launchCount);
 		// managers
 		RatingManager.Init();

@@ -38,6 +38,6 @@ public class SimulationBallController : BallController {
 			return p;
 		}
 		float t = (goalLineZ - p.z) / v.z;
-		return new Vector3(p.x + v.x * t, p.y + v.y * t - 4.905f * t * t, goalLineZ);
+		return new Vector3(p.x + v.x * t, p.y + v.y * t + Physics.gravity.y / 2 * t * t, goalLineZ);
 	}
 }
