@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The match scene (jobs 11-25) and the rules it rests on.</summary>
+/// <summary>The match scene and the rules it rests on.</summary>
 public class MatchTests : GameTest
 {
 	static Transform Ball => Find("Ball").transform;
